@@ -1,0 +1,67 @@
+using Comic_Reader.Models;
+using Newtonsoft.Json;
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace Comic_Reader.Services
+{
+    public class ComicDataStore : IDataStore<Comic>
+    {
+        ComicList comicList;
+
+        public ComicDataStore()
+        {
+            comicList = new ComicList();
+            _ = GetJson();
+        }
+        public async Task<ComicList> GetJson()
+        {
+            try
+            {
+
+                var downloadTimeSpan = DateTime.Now.ToUniversalTime().AddHours(-7) - Settings.ComicsDownloadedOn.ToUniversalTime();
+                if (downloadTimeSpan.TotalDays >= 1 || Settings.SavedJson == "")
+                {
+                    var httpClient = new HttpClient();
+                    string json = await httpClient.GetStringAsync($"https://comics-host.example/comics.json");
+                    comicList = JsonConvert.DeserializeObject<ComicList>(json);
+                    Settings.SavedJson = json;
+                    Settings.ComicsDownloadedOn = DateTime.Now;
+                }
+                else
+                {
+                    comicList = JsonConvert.DeserializeObject<ComicList>(Settings.SavedJson);
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+
+            return comicList;
+        }
+        public async Task<Comic> GetComicAsync(string id)
+        {
+            return await Task.FromResult(comicList.comics.FirstOrDefault(s => s.Id == id));
+        }
+
+        public async Task<ComicList> GetComicsAsync(bool forceRefresh = false)
+        {
+            var downloadTimeSpan = DateTime.Now.ToUniversalTime().AddHours(-7) - Settings.ComicsDownloadedOn.ToUniversalTime();
+            if (downloadTimeSpan.TotalDays >= 1 || Settings.SavedJson == "")
+            {
+                var httpClient = new HttpClient();
+                string json = await httpClient.GetStringAsync($"https://comics-host.example/comics.json");
+                comicList = JsonConvert.DeserializeObject<ComicList>(json);
+                Settings.SavedJson = json;
+                Settings.ComicsDownloadedOn = DateTime.Now;
+            }
+            else
+            {
+                comicList = JsonConvert.DeserializeObject<ComicList>(Settings.SavedJson);
+            }
+            return await Task.FromResult(comicList);
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Reflection;
+using Comic_Reader.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Comic_Reader.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AboutPage : ContentPage
+    {
+        public AboutPage()
+        {
+            InitializeComponent();
+            var methodInfo = Assembly.GetExecutingAssembly().GetName().Version;
+            lblVersion.Text = $"Version: {methodInfo}";
+        }
+    }
+}
