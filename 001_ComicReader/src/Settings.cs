@@ -26,6 +26,12 @@ namespace Comic_Reader
             set => AppSettings.AddOrUpdateValue(nameof(ComicsDownloadedOn), value);
         }
 
+        public static string ComicsUrl
+        {
+            get => AppSettings.GetValueOrDefault(nameof(ComicsUrl), "https://comics-host.example/comics.json");
+            set => AppSettings.AddOrUpdateValue(nameof(ComicsUrl), value);
+        }
+
         #endregion Setting Properties
     }
 }

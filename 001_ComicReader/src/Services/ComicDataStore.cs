@@ -25,7 +25,7 @@ namespace Comic_Reader.Services
                 if (downloadTimeSpan.TotalDays >= 1 || Settings.SavedJson == "")
                 {
                     var httpClient = new HttpClient();
-                    string json = await httpClient.GetStringAsync($"https://comics-host.example/comics.json");
+                    string json = await httpClient.GetStringAsync(Settings.ComicsUrl);
                     comicList = JsonConvert.DeserializeObject<ComicList>(json);
                     Settings.SavedJson = json;
                     Settings.ComicsDownloadedOn = DateTime.Now;
@@ -52,7 +52,7 @@ namespace Comic_Reader.Services
             if (downloadTimeSpan.TotalDays >= 1 || Settings.SavedJson == "")
             {
                 var httpClient = new HttpClient();
-                string json = await httpClient.GetStringAsync($"https://comics-host.example/comics.json");
+                string json = await httpClient.GetStringAsync(Settings.ComicsUrl);
                 comicList = JsonConvert.DeserializeObject<ComicList>(json);
                 Settings.SavedJson = json;
                 Settings.ComicsDownloadedOn = DateTime.Now;

@@ -43,8 +43,8 @@ namespace Comic_Reader.ViewModels
         }
 
         /// <summary>
-        /// When the value is not null, the setter also sends it as a MessagingCenter message under
-        /// "ImageUrls", even if it is unchanged.
+        /// When the value is not null, the setter also sends the link of ComicImage ("https:" before a
+        /// link with no "http") as a MessagingCenter message under "ImageUrls", even if it is unchanged.
         /// </summary>
         public string ComicImageUrl
         {
@@ -54,7 +54,7 @@ namespace Comic_Reader.ViewModels
                 SetProperty(ref comicimgurl, value);
                
                 string imgUrl;
-                imgUrl = value;
+                imgUrl = (ComicImage as UriImageSource)?.Uri.ToString();
                 if (imgUrl != null)
                     MessagingCenter.Send(imgUrl, "ImageUrls");
             }

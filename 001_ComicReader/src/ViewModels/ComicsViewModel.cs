@@ -85,6 +85,7 @@ namespace Comic_Reader.ViewModels
 
         private async void OnAddComic(object obj)
         {
+            await Shell.Current.GoToAsync(nameof(NewItemPage));
         }
 
         private void ShowAd()
