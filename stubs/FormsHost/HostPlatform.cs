@@ -36,17 +36,9 @@ namespace FormsHost
         // Nothing is drawn, so every named font size is the platform's default.
         public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => 14;
 
-        public Color GetNamedColor(string name) => Color.Default;
+        public Color GetNamedColor(string name) => throw new NotSupportedException();
 
-        public void StartTimer(TimeSpan interval, Func<bool> callback)
-        {
-            Timer timer = null;
-            timer = new Timer(_ =>
-            {
-                if (!callback())
-                    timer.Dispose();
-            }, null, interval, interval);
-        }
+        public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
 
         public Ticker CreateTicker() => throw new NotSupportedException();
 
@@ -58,14 +50,14 @@ namespace FormsHost
 
         public IIsolatedStorageFile GetUserStoreForApplication() => new ImageCache();
 
-        // No renderer downloads images here, so the image cache that Forms sets up stays empty.
+        // No renderer downloads images here: the image cache that Forms looks for exists and is never used.
         class ImageCache : IIsolatedStorageFile
         {
-            public Task CreateDirectoryAsync(string path) => Task.CompletedTask;
+            public Task CreateDirectoryAsync(string path) => throw new NotSupportedException();
 
             public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(true);
 
-            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(false);
+            public Task<bool> GetFileExistsAsync(string path) => throw new NotSupportedException();
 
             public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => throw new NotSupportedException();
 
@@ -78,6 +70,6 @@ namespace FormsHost
 
         public void QuitApplication() => throw new NotSupportedException();
 
-        public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest();
+        public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => throw new NotSupportedException();
     }
 }
