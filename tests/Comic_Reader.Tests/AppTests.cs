@@ -92,6 +92,16 @@ namespace Comic_Reader.Tests
         }
 
         [Theory]
+        [InlineData("//images.example/a.png", "https://images.example/a.png")]
+        [InlineData("http://images.example/a.png", "http://images.example/a.png")]
+        public void TheImageLinkGetsHttpsOnlyWhenItHasNoScheme(string link, string address)
+        {
+            var model = new ComicDetailViewModel { ComicImageUrl = link };
+
+            Assert.Equal(address, ((UriImageSource)model.ComicImage).Uri.ToString());
+        }
+
+        [Theory]
         [InlineData(800, 32)]
         [InlineData(802, 50)]
         [InlineData(1440, 50)]
