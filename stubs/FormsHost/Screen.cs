@@ -5,8 +5,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using Comic_Reader;
 using Comic_Reader.ViewModels;
 using MarcTron.Plugin.Controls;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 
 namespace FormsHost
@@ -20,6 +22,14 @@ namespace FormsHost
         public Screen(Application app)
         {
             shell = (Shell)app.MainPage;
+        }
+
+        // Starts the app on a phone-sized display, with its comics fetched from the given address.
+        public static Screen Start(string comicsUrl)
+        {
+            DeviceDisplay.MainDisplayInfo = new DisplayInfo(1080, 2340, 2.75);
+            Settings.ComicsUrl = comicsUrl;
+            return new Screen(new App());
         }
 
         public Page CurrentPage

@@ -4,8 +4,6 @@ using System.Net;
 using System.Net.Sockets;
 using ComicsServer;
 using FormsHost;
-using Xamarin.Essentials;
-using Xamarin.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -34,12 +32,7 @@ namespace Comic_Reader.Tests
 
         public string Url(string file) => $"http://127.0.0.1:{port}/{file}";
 
-        public Screen Start(string comicsUrl = null)
-        {
-            DeviceDisplay.MainDisplayInfo = new DisplayInfo(1080, 2340, 2.75);
-            Settings.ComicsUrl = comicsUrl ?? Url("comics.json");
-            return new Screen(new App());
-        }
+        public Screen Start(string comicsUrl = null) => Screen.Start(comicsUrl ?? Url("comics.json"));
 
         public static string ConsoleOutput(Action action)
         {
