@@ -45,7 +45,7 @@ namespace Comic_Reader
                     using (HttpContent responseContent = response.Content)
                     {
                         var json = await responseContent.ReadAsStringAsync();
-                        comics = JsonConvert.DeserializeObject<List<Comic>>(json);
+                        comics = JsonConvert.DeserializeObject<ComicList>(json).comics;
                         Settings.SavedJson = json;
                     }
                 }

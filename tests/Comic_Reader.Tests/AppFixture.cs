@@ -11,7 +11,7 @@ using Xunit;
 namespace Comic_Reader.Tests
 {
     // Runs the app as the host does: Forms on the host's platform stand-in, the comics from the
-    // comics stand-in serving the sample comics.json and a JSON array, list.json.
+    // comics stand-in serving the sample comics.json and a feed with no comics, empty.json.
     public class AppFixture : IDisposable
     {
         readonly int port;
@@ -22,7 +22,7 @@ namespace Comic_Reader.Tests
             HostPlatform.Init();
             var folder = Directory.CreateTempSubdirectory().FullName;
             File.Copy(Path.Combine(AppContext.BaseDirectory, "comics.json"), Path.Combine(folder, "comics.json"));
-            File.WriteAllText(Path.Combine(folder, "list.json"), "[{\"id\":\"7\",\"title\":\"Solo\"}]");
+            File.WriteAllText(Path.Combine(folder, "empty.json"), "{\"comics\":[]}");
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             port = ((IPEndPoint)probe.LocalEndpoint).Port;

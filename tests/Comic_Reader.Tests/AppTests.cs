@@ -5,6 +5,7 @@ using Comic_Reader.Models;
 using Comic_Reader.Services;
 using Comic_Reader.ViewModels;
 using Comic_Reader.Views;
+using Newtonsoft.Json;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
@@ -49,6 +50,15 @@ namespace Comic_Reader.Tests
             Settings.ComicsUrl = app.Url("comics.json");
             screen.Do("refresh");
             Assert.EndsWith(SampleList, screen.Show());
+        }
+
+        [Fact]
+        public void AnEmptyFeedLeavesTheListEmptyAndTheLoadEnds()
+        {
+            var screen = app.Start(app.Url("empty.json"));
+
+            Assert.Equal("== Browse ==\nTabs: About | [Browse]\n", screen.Show());
+            Assert.False(((ComicsViewModel)screen.CurrentPage.BindingContext).IsBusy);
         }
 
         [Theory]
@@ -181,11 +191,11 @@ namespace Comic_Reader.Tests
         [Fact]
         public async Task HttpGetForJsonReturnsTheComicsAndSavesTheJsonOrNullWhenTheDownloadFails()
         {
-            var comics = await AppShell.HttpGetForJson(app.Url("list.json"));
+            var comics = await AppShell.HttpGetForJson(app.Url("comics.json"));
 
-            Assert.Equal("Solo", comics.Single().Title);
-            Assert.Equal("[{\"id\":\"7\",\"title\":\"Solo\"}]", Settings.SavedJson);
-            Assert.Null(await AppShell.HttpGetForJson("http://127.0.0.1:1/list.json"));
+            Assert.Equal(3, comics.Count);
+            Assert.Equal(3, JsonConvert.DeserializeObject<ComicList>(Settings.SavedJson).comics.Count);
+            Assert.Null(await AppShell.HttpGetForJson("http://127.0.0.1:1/comics.json"));
         }
     }
 }

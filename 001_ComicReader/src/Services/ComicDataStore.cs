@@ -24,8 +24,9 @@ namespace Comic_Reader.Services
                 var downloadTimeSpan = DateTime.Now.ToUniversalTime().AddHours(-7) - Settings.ComicsDownloadedOn.ToUniversalTime();
                 if (downloadTimeSpan.TotalDays >= 1 || Settings.SavedJson == "")
                 {
-                    var httpClient = new HttpClient();
-                    string json = await httpClient.GetStringAsync(Settings.ComicsUrl);
+                    string json;
+                    using (var httpClient = new HttpClient())
+                        json = await httpClient.GetStringAsync(Settings.ComicsUrl);
                     comicList = JsonConvert.DeserializeObject<ComicList>(json);
                     Settings.SavedJson = json;
                     Settings.ComicsDownloadedOn = DateTime.Now;
@@ -51,8 +52,9 @@ namespace Comic_Reader.Services
             var downloadTimeSpan = DateTime.Now.ToUniversalTime().AddHours(-7) - Settings.ComicsDownloadedOn.ToUniversalTime();
             if (downloadTimeSpan.TotalDays >= 1 || Settings.SavedJson == "")
             {
-                var httpClient = new HttpClient();
-                string json = await httpClient.GetStringAsync(Settings.ComicsUrl);
+                string json;
+                using (var httpClient = new HttpClient())
+                    json = await httpClient.GetStringAsync(Settings.ComicsUrl);
                 comicList = JsonConvert.DeserializeObject<ComicList>(json);
                 Settings.SavedJson = json;
                 Settings.ComicsDownloadedOn = DateTime.Now;

@@ -1,6 +1,6 @@
 /*
  * Lists the available comics and opens the detail page for the one tapped. The load command
- * empties the collection, fetches every comic from the data store, sorts them by title and adds
+ * fetches every comic from the data store, empties the collection, sorts them by title and adds
  * them one by one. Selecting a comic, either by tapping or through SelectedComic, may show an
  * interstitial ad first. Then Shell navigates to the detail route with the comic's id as the query
  * parameter.
@@ -34,15 +34,16 @@ namespace Comic_Reader.ViewModels
             AddComicCommand = new Command(OnAddComic);
         }
 
-        async Task ExecuteLoadComicsCommand()
+        async Task ExecuteLoadComicsCommand(bool reloadIfEmpty = true)
         {
             IsBusy = true;
 
             try
             {
-                // Clearing before the fetch keeps a reload from adding each comic twice.
-                Comics.Clear();
                 var list = await DataStore.GetComicsAsync(true);
+                // Clearing keeps a reload from adding each comic twice; clearing only after the
+                // fetch keeps the list shown when the download fails.
+                Comics.Clear();
                 // Titles are ordered with the default string comparer, so "Apple" comes before
                 // "Zebra".
                 var comics = list.comics.OrderBy(i => i.Title);
@@ -50,8 +51,8 @@ namespace Comic_Reader.ViewModels
                 {
                     Comics.Add(comic);
                 }
-                if (Comics.Count == 0)
-                    ExecuteLoadComicsCommand();
+                if (Comics.Count == 0 && reloadIfEmpty)
+                    await ExecuteLoadComicsCommand(false);
             }
             catch (Exception)
             {
