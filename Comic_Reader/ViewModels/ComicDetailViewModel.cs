@@ -53,8 +53,7 @@ namespace Comic_Reader.ViewModels
             {
                 SetProperty(ref comicimgurl, value);
                
-                string imgUrl;
-                imgUrl = (ComicImage as UriImageSource)?.Uri.ToString();
+                string imgUrl = (ComicImage as UriImageSource)?.Uri.ToString();
                 if (imgUrl != null)
                     MessagingCenter.Send(imgUrl, "ImageUrls");
             }
@@ -79,8 +78,7 @@ namespace Comic_Reader.ViewModels
                          uri = new Uri("https:" + ComicImageUrl);
                     }
                     // The Uri converts implicitly to a URI-backed ImageSource.
-                    ImageSource imageSource = uri;
-                    return imageSource;
+                    return uri;
                 }
                 else
                     return "";                   

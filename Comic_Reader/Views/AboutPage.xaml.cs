@@ -12,8 +12,8 @@ namespace Comic_Reader.Views
         public AboutPage()
         {
             InitializeComponent();
-            var methodInfo = Assembly.GetExecutingAssembly().GetName().Version;
-            lblVersion.Text = $"Version: {methodInfo}";
+            var version = Assembly.GetExecutingAssembly().GetName().Version;
+            lblVersion.Text = $"Version: {version}";
         }
     }
 }

@@ -52,15 +52,15 @@ namespace Comic_Reader.Views
             // Small devices, smart banner height is 32
             if (height <= 400)
             {
-                return (int)32 ;
+                return 32;
             }
             // Medium devices, smart banner height is 50
             if (height <= 720)
             {
-                return (int)50 ;
+                return 50;
             }
             // Other devices, smart banner height us 90
-            return (int)90 ;
+            return 90;
         }
 
         void LoadUri(string uri)
